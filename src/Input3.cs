@@ -17,9 +17,8 @@ public class Input3 : MonoBehaviour
     {
         touches.Clear();
 
-        // A press frame adds both a Moved and a Began entry, so index 0 is Moved and ButtonDown(0)
-        // is false on that frame; ButtonDown(1) finds the Began.
-        if (Input.GetMouseButton(0))
+        // One entry for the one pointer: Began on the press frame, Moved while held.
+        if (Input.GetMouseButton(0) && !Input.GetMouseButtonDown(0))
         {
             sTouch tmp = new sTouch();
             tmp.position = Input.mousePosition;
