@@ -51,7 +51,8 @@ namespace UnityEngine
 		{
 			this.name = name;
 			Player.objects.Add(this);
-			transform = AddComponent<Transform>();
+			transform = new Transform { gameObject = this };
+			components.Add(transform);
 		}
 
 		public bool active { get { return activeSelf; } set { SetActive(value); } }
@@ -199,7 +200,7 @@ namespace UnityEngine
 	{
 		internal class Invocation { public MonoBehaviour target; public string method; public float due; }
 
-		internal static List<GameObject> objects = new List<GameObject>();
+		public static List<GameObject> objects = new List<GameObject>();
 		internal static List<Invocation> invokes = new List<Invocation>();
 		internal static List<KeyValuePair<MonoBehaviour, IEnumerator>> coroutines = new List<KeyValuePair<MonoBehaviour, IEnumerator>>();
 		internal static bool building;
@@ -308,8 +309,9 @@ namespace UnityEngine
 
 		internal static void Destroy(Object o)
 		{
+			if (!o) return;
 			GameObject g = o as GameObject;
-			if (g == null)
+			if (ReferenceEquals(g, null))
 			{
 				Component c = (Component)o;
 				Toggle(c, false);
