@@ -131,8 +131,6 @@ namespace UnityEngine
 		float clipTime;
 		int nextEvent;
 
-		public bool isPlaying { get { return playing != null; } }
-
 		public void AddClip(AnimationClip clip, string name) { clips[name] = clip; }
 
 		public void Play(string name)

@@ -55,7 +55,7 @@ namespace UnityEngine
 			components.Add(transform);
 		}
 
-		public bool active { get { return activeSelf; } set { SetActive(value); } }
+		public bool active { get { return activeSelf; } }
 		public bool activeInHierarchy { get { return activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 
