@@ -260,7 +260,6 @@ namespace UnityEngine
 			}
 			foreach (Animation a in Live(typeof(Animation)))
 				if (Running(a)) a.Step(Time.deltaTime);
-			Input.EndFrame();
 			if (pending != null)
 			{
 				string name = pending;

@@ -61,8 +61,6 @@ namespace UnityEngine
 			keysReleased.Clear();
 		}
 
-		internal static void EndFrame() { keysUp.Clear(); }
-
 		internal static void Reset()
 		{
 			mouseButton = held = wasHeld = false;
@@ -123,7 +121,12 @@ namespace UnityEngine
 
 		static void Set(string key, string value)
 		{
-			if (value == null) Prefs.Clear(); else Prefs[key] = value;
+			Prefs[key] = value;
+			Save();
+		}
+
+		static void Save()
+		{
 			Directory.CreateDirectory(Application.persistentDataPath);
 			File.WriteAllText(file, JsonSerializer.Serialize(prefs));
 		}
@@ -134,7 +137,7 @@ namespace UnityEngine
 		public static void SetInt(string key, int value) { Set(key, value.ToString(CultureInfo.InvariantCulture)); }
 		public static void SetFloat(string key, float value) { Set(key, value.ToString("R", CultureInfo.InvariantCulture)); }
 		public static void SetString(string key, string value) { Set(key, value); }
-		public static void DeleteAll() { Set(null, null); }
+		public static void DeleteAll() { Prefs.Clear(); Save(); }
 	}
 
 	/// <summary>Loads from the Resources folder beside the build: text as TextAsset, images as Texture2D.</summary>
