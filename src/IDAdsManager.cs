@@ -13,7 +13,7 @@ public class IDAdsManager : MonoBehaviour
     // How many emails user has to read to enable ads
 	public int readedMailRequired = 5;
 	
-	private double interstitialShowTime;
+	private double interstitialShowTime = double.NegativeInfinity;
 	
 	private float interstitialTimer;
 	
@@ -191,6 +191,10 @@ public class IDAdsManager : MonoBehaviour
     public void DisplayInterstitial()
     {
 		if (!AdsAllowed())
+			return;
+		
+		// At most one ad per interstitialAdRefreshTime, counted from interstitialShowTime.
+		if (Time.realtimeSinceStartup - interstitialShowTime < interstitialAdRefreshTime)
 			return;
 		
 		// chartboostPriority is the chance of using Chartboost, 0 to 1; with 0.3 about three calls

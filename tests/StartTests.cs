@@ -68,6 +68,13 @@ public class StartTests : GameTest
 		Assert.Equal(1f, Time.timeScale);
 		Assert.True(AdMobAndroid.isInterstitalReady());
 
+		// The next ad waits out interstitialAdRefreshTime from the last one.
+		Do("send Ads DisplayInterstitial");
+		Assert.Equal(1f, Time.timeScale);
+		Do("wait 120; send Ads DisplayInterstitial");
+		Assert.Equal(0f, Time.timeScale);
+		Do("pause; resume");
+
 		Do("send Ads DisableAds; send Ads DisplayInterstitial");
 		Assert.Equal(1f, Time.timeScale);
 	}
