@@ -85,5 +85,6 @@ public class GalleryScreenFader : MonoBehaviour {
 		state = eFadeState.Flash;
 		renderer.material.SetColor("_Color",c_start);
 		renderer.enabled = true;
+		delay = 0;
 	}
 }
