@@ -266,11 +266,10 @@ public class GalleryMenu : MonoBehaviour {
 		byte[] bytes = photo.EncodeToPNG();
 		
 		try{
-			System.IO.FileStream file = new System.IO.FileStream(SaveGame.GetMasterPath()+DzbanPath, System.IO.FileMode.Create, System.IO.FileAccess.Write);
-			file.Write(bytes, 0, bytes.Length);
-			file.Close();
+			using(System.IO.FileStream file = new System.IO.FileStream(SaveGame.GetMasterPath()+DzbanPath, System.IO.FileMode.Create, System.IO.FileAccess.Write))
+				file.Write(bytes, 0, bytes.Length);
 		}catch(System.Exception e){
-			
+			print("MakePhoto exception: "+e.Message);
 		}
 		
 		bytes = null;
@@ -293,6 +292,8 @@ public class GalleryMenu : MonoBehaviour {
 		RenderTexture.active = src;
 		Texture2D photolibrary = new Texture2D(src.width, src.height, TextureFormat.RGB24, false);
 		photolibrary.ReadPixels(new Rect(0, 0, src.width, src.height), 0, 0);
+		RenderTexture.active = null;
+		RenderTexture.ReleaseTemporary(src);
 		
 		byte[] png = photolibrary.EncodeToPNG();
 		
@@ -306,9 +307,8 @@ public class GalleryMenu : MonoBehaviour {
 		PictureNr++;
 		PlayerPrefs.SetInt("PictureName", PictureNr);
 
-		System.IO.FileStream file = new System.IO.FileStream(imagePath, System.IO.FileMode.Create, System.IO.FileAccess.Write);
-		file.Write(png, 0, png.Length);
-		file.Close();
+		using(System.IO.FileStream file = new System.IO.FileStream(imagePath, System.IO.FileMode.Create, System.IO.FileAccess.Write))
+			file.Write(png, 0, png.Length);
 		
 		IDToolkitAndroid.addImageToAlbum(pathToCreateAlbumDirectory, fileName, "Pottery");
 		
@@ -349,11 +349,11 @@ public class GalleryMenu : MonoBehaviour {
 		try{
 
 			print("Save photo: "+ shared_image_path);
-			System.IO.FileStream file = new System.IO.FileStream(shared_image_path, System.IO.FileMode.Create, System.IO.FileAccess.Write);
-			file.Write(png, 0, png.Length);
-			file.Close();			
+			using(System.IO.FileStream file = new System.IO.FileStream(shared_image_path, System.IO.FileMode.Create, System.IO.FileAccess.Write))
+				file.Write(png, 0, png.Length);
 		}catch(System.Exception e){
 			print("sharePhoto exception: "+e.Message);
+			yield break;
 		}
 
 
