@@ -55,8 +55,7 @@ public class GalleryMenu : MonoBehaviour {
 		
 		super_tutorial_step = PlayerPrefs.GetInt("SuperTutorialStep",0);
 		
-		Object[] gm = FindObjectsOfType(typeof(IconGlueMaster));
-		GlueMasters = gm as IconGlueMaster[];
+		GlueMasters = FindObjectsOfType(typeof(IconGlueMaster)) as IconGlueMaster[];
 	}
 	
 	// Use this for initialization
@@ -69,12 +68,10 @@ public class GalleryMenu : MonoBehaviour {
 			ExitButton.SetActiveRecursively(false);			
 		}
 		
-		float dzbanki = 0;
-		
-		dzbanki = 666;
+		float dzbanki = 666;
 		
 		// dzbanki is fixed above 6, so the collection branch always shows share. Both buttons are
-		// then hidden by line 351 anyway.
+		// then hidden by the SetActive(false) below anyway.
 		if(PlayerPrefs.GetInt("Gallery Mode",0) == 1){ // collection
 			if(dzbanki >= 6){
 
@@ -233,11 +230,11 @@ public class GalleryMenu : MonoBehaviour {
 	//**********************
 	
 	public void setFade (float fade){
-		Color freak;
+		Color color;
 		foreach(Material m in FadeMaterials){
-			freak = m.GetColor("_Color");
-			freak.a = fade;
-			m.SetColor("_Color",freak);
+			color = m.GetColor("_Color");
+			color.a = fade;
+			m.SetColor("_Color",color);
 		}
 	}
 	
@@ -248,7 +245,6 @@ public class GalleryMenu : MonoBehaviour {
 		RenderTexture temp_rt = RenderTexture.GetTemporary(256, 256, 24); 
 		PhotoShootCamera.targetTexture = temp_rt;
 		PhotoShootCamera.Render();
-		int saveid = SaveGame.getSaveID();
 		string DzbanPath = "Dzban"+PlayerPrefs.GetInt("Gallery Dzban ID").ToString()+".png";
 		
 		RenderTexture.active = temp_rt;
@@ -283,7 +279,7 @@ public class GalleryMenu : MonoBehaviour {
 
 		int h = 512;
 		// Height is 512 and width follows the screen aspect. For example, 1280×720 gives 910.
-		int w = (int)(h*((float)Screen.width/(float)Screen.height));
+		int w = (int)(h*((float)Screen.width/Screen.height));
 
 		RenderTexture src = RenderTexture.GetTemporary(w, h, 24);
 		PhotoShootCamera.targetTexture = src;
@@ -327,7 +323,7 @@ public class GalleryMenu : MonoBehaviour {
 		PlayerPrefs.SetInt("PictureName", PictureNr);
 
 		int h = 720;
-		int w = (int)(h*((float)Screen.width/(float)Screen.height));
+		int w = (int)(h*((float)Screen.width/Screen.height));
 		
 		RenderTexture src = RenderTexture.GetTemporary(w, h, 24);
 		PhotoShootCamera.targetTexture = src;
