@@ -100,7 +100,7 @@ public class Email : MonoBehaviour {
 
 	}
 	
-	// wybiera imie z wiadomoæ i oraz FROM Odpowiedz i Temat
+	// wybiera imie z wiadomoć i oraz FROM Odpowiedz i Temat
 	public void MailParser () {
 	 	string MailValue = TextManager.GetStringByID(TrescID);
 		// Needs at least two lines; with fewer, Values[1] throws. Body lines after the first are

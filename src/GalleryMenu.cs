@@ -254,7 +254,7 @@ public class GalleryMenu : MonoBehaviour {
 
 		PhotoShootCamera.targetTexture = null;
 		
-		// w³¹cz zdjêcie
+		// włącz zdjęcie
 		ThePhoto.renderer.material.SetTexture("_MainTex", photo);
 		
 		
