@@ -91,11 +91,11 @@ public class Email : MonoBehaviour {
 	
 	public string GetText(string file_name){
 
-		string lang = gameObject.name;
+		string mail_folder = gameObject.name;
 		// The path uses the object name as the folder under a fixed English directory. An asset
 		// missing at that path makes the cast null and .text throws.
-		string path = "_emails/" + "English" + "/" + lang + "/" + file_name;
-		Object file = Resources.Load(path);  // nie wiem dlaczego, ale na chuju jest bez tego, proby ładowania!!!
+		string path = "_emails/" + "English" + "/" + mail_folder + "/" + file_name;
+		Resources.Load(path);  // nie wiem dlaczego, ale na chuju jest bez tego, proby ładowania!!!
 		return (Resources.Load(path) as TextAsset).text; 
 
 	}
