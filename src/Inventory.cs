@@ -130,9 +130,9 @@ public class Inventory : MonoBehaviour
             ShopSelektorItemsow.ClearSelector();
            
 
-            // 0 is taken to mean no brush category was chosen and is replaced by 18.
-            if ((int) SaveGame.SelectedBrushCategory == 0)
-                SaveGame.SelectedBrushCategory = 18;
+            // 0 is taken to mean no brush category was chosen and is replaced by All.
+            if (SaveGame.SelectedBrushCategory == 0)
+                SaveGame.SelectedBrushCategory = (int) ShopCategory.All;
 
             ShopCategory selected = (ShopCategory) SaveGame.SelectedBrushCategory;
 
@@ -259,24 +259,24 @@ public class Inventory : MonoBehaviour
 
     public void SelectCategory(MenuSelectorItem button)
     {
-        Materialy[] materiac = null;
+        Materialy[] mats = null;
         item_for_buy = null;
 
         for (int i = 0; i != Kategorie.Length; i++)
         {
             // With duplicate categories, the last match wins.
             if (Kategorie[i].Kategoria == button.Category)
-                materiac = Kategorie[i].Lista;
+                mats = Kategorie[i].Lista;
         }
 
-        if (materiac != null)
+        if (mats != null)
         {
             ShopSelektorItemsow.ClearSelector();
            
-            for (int i = 0; i != materiac.Length; i++)
+            for (int i = 0; i != mats.Length; i++)
             {
-                if (materiac[i].isUnlocked() && PlayerPrefs.GetInt("ItemKupiony" + materiac[i].id, 0) == 0 && materiac[i].Cena > 0)
-                    ShopSelektorItemsow.AddShopSelectorItem(materiac[i], button.permanent_disabled);
+                if (mats[i].isUnlocked() && PlayerPrefs.GetInt("ItemKupiony" + mats[i].id, 0) == 0 && mats[i].Cena > 0)
+                    ShopSelektorItemsow.AddShopSelectorItem(mats[i], button.permanent_disabled);
             }
         }
     }
