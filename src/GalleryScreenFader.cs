@@ -24,8 +24,7 @@ public class GalleryScreenFader : MonoBehaviour {
 			return;
 		}
 		if(state!=eFadeState.none) {
-			Color temp = Color.Lerp(c_start,c_end,fade);
-			renderer.material.SetColor("_Color",temp);
+			renderer.material.SetColor("_Color",Color.Lerp(c_start,c_end,fade));
 			// The step is per frame. FadeOut's 0.03 takes about 34 frames, FadeIn's 0.2 about 6,
 			// and Flash's 0.05 about 21.
 			fade += fade_dir;

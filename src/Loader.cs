@@ -58,14 +58,13 @@ public class Loader : MonoBehaviour {
 	{
 		m_bIsPortrait = Screen.height > Screen.width;
 		
-		float scale = 0.8f;
 		float scaleMod = 0.5f;
 		
 		// Height over width; below 1 means landscape.
-		float portrait = (float)Screen.height / (float)Screen.width;
+		float portrait = (float)Screen.height / Screen.width;
 
 
-		scale = scaleAndroid; 
+		float scale = scaleAndroid; 
 		scale *= scaleMod;
 		
 		Vector3 scaleVector = logoIdRenderer.transform.localScale;

@@ -61,8 +61,7 @@ public class Theme2 : MonoBehaviour {
 	Texture2D LoadResource(string name){
 		// Loads from Resources/_photothemes. An unknown name yields null, which clears the wall
 		// texture.
-		Texture2D tex = (Resources.Load("_photothemes/"+name) as Texture2D);
-		return tex;
+		return Resources.Load("_photothemes/"+name) as Texture2D;
 	}
 	
 	public void setWallTextures(int aTheme){
